@@ -146,55 +146,47 @@ namespace Interop.BaxiLib
     /// _IBaxiCtrlEvents_OnDisplayTextEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnDisplayTextEventHandler();
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnErrorEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnErrorEventHandler();
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnLocalModeEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnLocalModeEventHandler([In()] short Result, [In()] short IssuerID);
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnPrinterTextEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnPrinterTextEventHandler();
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnRcvB2BEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnRcvB2BEventHandler();
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnSendDataReceivedEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnSendDataReceivedEventHandler();
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnStatusEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnStatusEventHandler([In()] short Status);
 
     /// <summary>
     /// _IBaxiCtrlEvents_OnStdRspEventHandler
     /// </summary>
     [ComVisible(false)]
-    [TypeLibType(TypeLibTypeFlags.FHidden)]
     public delegate void _IBaxiCtrlEvents_OnStdRspEventHandler([MarshalAs(UnmanagedType.BStr)] string resp);
 }
