@@ -149,6 +149,12 @@ namespace Interop.BaxiLib
     public delegate void _IBaxiCtrlEvents_OnDisplayTextEventHandler();
 
     /// <summary>
+    /// _IBaxiCtrlEvents_OnDisplayText_V2EventHandler
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _IBaxiCtrlEvents_OnDisplayText_V2EventHandler([In()][MarshalAs(UnmanagedType.BStr)] string text);
+
+    /// <summary>
     /// _IBaxiCtrlEvents_OnErrorEventHandler
     /// </summary>
     [ComVisible(false)]
@@ -167,6 +173,12 @@ namespace Interop.BaxiLib
     public delegate void _IBaxiCtrlEvents_OnPrinterTextEventHandler();
 
     /// <summary>
+    /// _IBaxiCtrlEvents_OnPrinterText_V2EventHandler
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _IBaxiCtrlEvents_OnPrinterText_V2EventHandler([In()][MarshalAs(UnmanagedType.BStr)] string text);
+
+    /// <summary>
     /// _IBaxiCtrlEvents_OnRcvB2BEventHandler
     /// </summary>
     [ComVisible(false)]
@@ -179,6 +191,12 @@ namespace Interop.BaxiLib
     public delegate void _IBaxiCtrlEvents_OnSendDataReceivedEventHandler();
 
     /// <summary>
+    /// _IBaxiCtrlEvents_OnSendDataReceived_V2EventHandler
+    /// </summary>
+    [ComVisible(false)]
+    public delegate void _IBaxiCtrlEvents_OnSendDataReceived_V2EventHandler([In()][MarshalAs(UnmanagedType.BStr)] string data);
+
+    /// <summary>
     /// _IBaxiCtrlEvents_OnStatusEventHandler
     /// </summary>
     [ComVisible(false)]
@@ -189,4 +207,79 @@ namespace Interop.BaxiLib
     /// </summary>
     [ComVisible(false)]
     public delegate void _IBaxiCtrlEvents_OnStdRspEventHandler([MarshalAs(UnmanagedType.BStr)] string resp);
+
+    /// <summary>
+    /// _IBaxiCtrlEvents_SinkHelper
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None)]
+    public sealed class _IBaxiCtrlEvents_SinkHelper : _IBaxiCtrlEvents
+    {
+        public _IBaxiCtrlEvents_OnDisplayTextEventHandler m_OnDisplayTextDelegate;
+        public _IBaxiCtrlEvents_OnPrinterTextEventHandler m_OnPrinterTextDelegate;
+        public _IBaxiCtrlEvents_OnLocalModeEventHandler m_OnLocalModeDelegate;
+        public _IBaxiCtrlEvents_OnStatusEventHandler m_OnStatusDelegate;
+        public _IBaxiCtrlEvents_OnErrorEventHandler m_OnErrorDelegate;
+        public _IBaxiCtrlEvents_OnSendDataReceivedEventHandler m_OnSendDataReceivedDelegate;
+        public _IBaxiCtrlEvents_OnRcvB2BEventHandler m_OnRcvB2BDelegate;
+        public _IBaxiCtrlEvents_OnStdRspEventHandler m_OnStdRspDelegate;
+        public _IBaxiCtrlEvents_OnDisplayText_V2EventHandler m_OnDisplayText_V2Delegate;
+        public _IBaxiCtrlEvents_OnPrinterText_V2EventHandler m_OnPrinterText_V2Delegate;
+        public _IBaxiCtrlEvents_OnSendDataReceived_V2EventHandler m_OnSendDataReceived_V2Delegate;
+        public int m_dwCookie;
+
+        public void OnDisplayText()
+        {
+            m_OnDisplayTextDelegate?.Invoke();
+        }
+
+        public void OnPrinterText()
+        {
+            m_OnPrinterTextDelegate?.Invoke();
+        }
+
+        public void OnLocalMode([In()] short Result, [In()] short IssuerID)
+        {
+            m_OnLocalModeDelegate?.Invoke(Result, IssuerID);
+        }
+
+        public void OnStatus([In()] short Status)
+        {
+            m_OnStatusDelegate?.Invoke(Status);
+        }
+
+        public void OnError()
+        {
+            m_OnErrorDelegate?.Invoke();
+        }
+
+        public void OnSendDataReceived()
+        {
+            m_OnSendDataReceivedDelegate?.Invoke();
+        }
+
+        public void OnRcvB2B()
+        {
+            m_OnRcvB2BDelegate?.Invoke();
+        }
+
+        public void OnStdRsp([MarshalAs(UnmanagedType.BStr)] string resp)
+        {
+            m_OnStdRspDelegate?.Invoke(resp);
+        }
+
+        public void OnDisplayText_V2([In()][MarshalAs(UnmanagedType.BStr)] string text)
+        {
+            m_OnDisplayText_V2Delegate?.Invoke(text);
+        }
+
+        public void OnPrinterText_V2([In()][MarshalAs(UnmanagedType.BStr)] string text)
+        {
+            m_OnPrinterText_V2Delegate?.Invoke(text);
+        }
+
+        public void OnSendDataReceived_V2([In()][MarshalAs(UnmanagedType.BStr)] string data)
+        {
+            m_OnSendDataReceived_V2Delegate?.Invoke(data);
+        }
+    }
 }
