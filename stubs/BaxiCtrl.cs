@@ -26,7 +26,7 @@ namespace BaxiLib
             var member = typeof(_IBaxiCtrlEvents).GetMethods()
                 .Single(m => m.GetCustomAttribute<DispIdAttribute>().Value == dispId);
             fired[dispId] = args;
-            foreach (var sink in sinks.Values.ToList())
+            foreach (var sink in sinks.Values)
             {
                 member.Invoke(sink, args);
             }
